@@ -225,6 +225,9 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Running() => objects.Where(g => g.activeInHierarchy && !g.pendingDestroy)
             .SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled && b.awoken).ToList();
 
+        // Still active and enabled: an earlier callback of the same phase may have changed that.
+        static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.pendingDestroy;
+
         public static void Frame(float deltaTime = 0.02f)
         {
             frameCount++;
@@ -233,11 +236,11 @@ namespace UnityEngine
             Time.time += deltaTime;
             foreach (Action a in nextFrame.ToList()) { nextFrame.Remove(a); a(); }
             foreach (MonoBehaviour b in Running())
-                if (!b.started && !b.destroyed) { b.started = true; b.Call("Start"); }
-            foreach (MonoBehaviour b in Running()) if (!b.destroyed) b.Call("FixedUpdate");
+                if (!b.started && Live(b)) { b.started = true; b.Call("Start"); }
+            foreach (MonoBehaviour b in Running()) if (b.started && Live(b)) b.Call("FixedUpdate");
             Physics2D.Step(deltaTime);
             Physics.Step();
-            foreach (MonoBehaviour b in Running()) if (!b.destroyed && b.started) b.Call("Update");
+            foreach (MonoBehaviour b in Running()) if (b.started && Live(b)) b.Call("Update");
             foreach (Coroutine c in coroutines.ToList())
                 if (c.owner.destroyed || !c.Step()) coroutines.Remove(c);
             foreach (var d in destroys.Where(d => d.due <= Time.time).ToList())
