@@ -35,9 +35,14 @@ public static class Program
         return 0;
     }
 
+    /// <summary>Frames at the engine's pace, 0.02 s each, so that web replies arrive as they would in play.</summary>
     static void Frames(int count)
     {
-        for (int i = 0; i < count; i++) Engine.Frame();
+        for (int i = 0; i < count; i++)
+        {
+            Engine.Frame();
+            System.Threading.Thread.Sleep(20);
+        }
     }
 
     /// <summary>One typed command, then its frames.</summary>

@@ -32,6 +32,7 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<Object, Object>();
             GameObject copy = Clone(source, map);
+            copy.name = source.name + "(Clone)";
             foreach (Object o in map.Values)
                 if (o is Component c && !(c is Transform))
                     for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
@@ -45,7 +46,7 @@ namespace UnityEngine
 
         static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name + "(Clone)") { tag = source.tag, layer = source.layer, activeSelf = source.activeSelf };
+            var copy = new GameObject(source.name) { tag = source.tag, layer = source.layer, activeSelf = source.activeSelf };
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.transform.localPosition = source.transform.localPosition;
