@@ -1,5 +1,5 @@
 // Stand-in for the game's scores web API (the real server is not rebuilt): POST /sendScore keeps each
-// player's best times by id, GET /getScores?type=T lists {name, score} for T in D, H, L, GR. In memory.
+// player's last sent times by id, GET /getScores?type=T lists {name, score} for T in D, H, L, GR. In memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
