@@ -26,12 +26,12 @@ public class AudioManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A copy also subscribes here before its deferred Destroy, and OnDisable removes it again.
+    /// Only the kept instance subscribes: a copy has no audio source and is destroyed at the end of the frame.
     /// </summary>
     void OnEnable()
     {
         // S'abonner à l'événement de changement de scène
-        SceneManager.sceneLoaded += OnSceneLoaded;
+        if (instance == this) SceneManager.sceneLoaded += OnSceneLoaded;
     }
 
     void OnDisable()

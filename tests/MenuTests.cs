@@ -30,6 +30,8 @@ public class MenuTests
         Assert.Equal("menu", music.clip.name);
         Load("Monde");
         Assert.False(music.isPlaying);
+        Assert.DoesNotContain("Exception", Printed(() => Load("Intro")));
+        Assert.Equal("intro", music.clip.name);
     }
 
     [Fact]
