@@ -55,7 +55,7 @@ public class LeaderboardDisplayFromAPI : MonoBehaviour
     {
         // For example, the GR panel requests "...getScores?type=GR".
         string url = $"{baseApiUrl}?type={type}";
-        UnityWebRequest req = UnityWebRequest.Get(url);
+        using UnityWebRequest req = UnityWebRequest.Get(url);
         yield return req.SendWebRequest();
 
         if (req.result != UnityWebRequest.Result.Success)

@@ -9,6 +9,7 @@ public class VideoLecteurWebGL : MonoBehaviour
     public string urlVideo;
     private VideoPlayer player;
     private AudioSource audioSource;
+    private RenderTexture rt;
 
     void Start()
     {
@@ -52,7 +53,7 @@ public class VideoLecteurWebGL : MonoBehaviour
         Debug.Log($"Vidéo prête : {videoWidth}x{videoHeight}");
 
         // Texture prévue pour la vidéo
-        RenderTexture rt = new RenderTexture(videoWidth, videoHeight, 0);
+        rt = new RenderTexture(videoWidth, videoHeight, 0);
         vp.targetTexture = rt;
         ecran.texture = rt;
 
@@ -63,5 +64,11 @@ public class VideoLecteurWebGL : MonoBehaviour
             // For example, 1920 x 1080 gives an aspect ratio of 1.78.
             fitter.aspectRatio = (float)videoWidth / videoHeight;
         }
+    }
+
+    void OnDestroy()
+    {
+        // The texture is released with the screen.
+        if (rt != null) Destroy(rt);
     }
 }

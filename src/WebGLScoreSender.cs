@@ -107,7 +107,7 @@ public class WebGLScoreSender : MonoBehaviour
         print("JSON envoyé : " + json);
 
         // The body is raw UTF-8 JSON, and the header tells the API to read it as JSON.
-        UnityWebRequest request = new UnityWebRequest(apiUrl, "POST");
+        using UnityWebRequest request = new UnityWebRequest(apiUrl, "POST");
         byte[] jsonToSend = System.Text.Encoding.UTF8.GetBytes(json);
         request.uploadHandler = new UploadHandlerRaw(jsonToSend);
         request.downloadHandler = new DownloadHandlerBuffer();

@@ -269,6 +269,7 @@ namespace UnityEngine
             {
                 foreach (Transform child in g.transform) DestroyNow(child.gameObject);
                 if (g.activeInHierarchy) Deactivate(g);
+                foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList()) b.Call("OnDestroy");
                 foreach (Component c in g.components) c.destroyed = true;
                 g.destroyed = true;
                 g.transform.parent = null;
@@ -277,9 +278,11 @@ namespace UnityEngine
             else if (obj is Component c)
             {
                 if (c is MonoBehaviour b && b.enabledCalled) { b.enabledCalled = false; b.Call("OnDisable"); }
+                if (c is MonoBehaviour m && m.awoken) m.Call("OnDestroy");
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
             }
+            else obj.destroyed = true;
         }
 
         internal static void Wake(MonoBehaviour b)

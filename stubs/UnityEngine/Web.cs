@@ -18,7 +18,7 @@ namespace UnityEngine.Networking
         public string text { get; internal set; } = "";
     }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
@@ -38,6 +38,9 @@ namespace UnityEngine.Networking
             new UnityWebRequest(url, "GET") { downloadHandler = new DownloadHandlerBuffer() };
 
         public void SetRequestHeader(string name, string value) => headers[name] = value;
+
+        // Releases the handlers along with the request, as the engine does by default.
+        public void Dispose() { uploadHandler = null; downloadHandler = null; }
 
         public AsyncOperation SendWebRequest()
         {
