@@ -96,10 +96,9 @@ public class PlayerController : MonoBehaviour
     {
         // A joystick tilt beyond 0.1 takes priority. Otherwise the keyboard axis is used, so
         // either input works without the other.
-        float horizontalInput = (joystick != null) && (Mathf.Abs(joystick.Horizontal) > 0.1f)
+        moveInput = (joystick != null) && (Mathf.Abs(joystick.Horizontal) > 0.1f)
                             ? joystick.Horizontal
                             : Input.GetAxis("Horizontal");
-        moveInput = horizontalInput;
         if(Mathf.Abs(moveInput) > 0.1f)
         {
             // Flip only changes the scale, so transform.right stays the same and the sign of
